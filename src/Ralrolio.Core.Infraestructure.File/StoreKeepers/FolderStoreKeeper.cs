@@ -50,10 +50,10 @@ namespace Ralrolio.Core.Infraestructure.File.StoreKeepers
 
         private string GetFullFileName(Guid idUnique, string extension = ".dat")
         {
-            if (ResourceDirectory.EndsWith(@"\"))
+            if (ResourceDirectory.EndsWith(Path.DirectorySeparatorChar))
                 return new StringBuilder(ResourceDirectory).Append(idUnique.ToString() + extension).ToString();
             else
-                return new StringBuilder(ResourceDirectory).Append(@"\" + idUnique.ToString() + extension).ToString();
+                return new StringBuilder(ResourceDirectory).Append(Path.DirectorySeparatorChar + idUnique.ToString() + extension).ToString();
         }
 
         private void CheckDirectoriesExists()
