@@ -47,8 +47,8 @@ namespace Ralrolio.Core.Infraestructure.File.Tests
         [Fact]
         public void MissingOrAlreadyStoredFile_Throws()
         {
-            FileManager.SetStoreKeeper(new FolderStoreKeeper(folder));
             IFileStoreKeeper keeper = new FolderStoreKeeper(folder);
+            FileManager.SetStoreKeeper(keeper);
             Guid id = Guid.NewGuid();
 
             Assert.Throws<Exceptions.FileNotFoundException>(() => FileManager.GetFile(id, ".txt"));
