@@ -2,7 +2,6 @@ using Ralrolio.Core.Infraestructure.File.Exceptions;
 using Ralrolio.Core.Infraestructure.File.Interfaces;
 using System;
 using System.IO;
-using System.Security;
 using System.Text;
 using FileNotFoundException = Ralrolio.Core.Infraestructure.File.Exceptions.FileNotFoundException;
 
@@ -69,7 +68,7 @@ namespace Ralrolio.Core.Infraestructure.File.StoreKeepers
             }
             catch (System.Security.SecurityException ex)
             {
-                throw new Ralrolio.Core.Infraestructure.File.Exceptions.SecurityException(ex.Message, ex);
+                throw new SecurityException(ex.Message, ex);
             }
         }
 
@@ -94,7 +93,7 @@ namespace Ralrolio.Core.Infraestructure.File.StoreKeepers
             }
             catch (System.Security.SecurityException ex)
             {
-                throw new Ralrolio.Core.Infraestructure.File.Exceptions.SecurityException(ex.Message, ex);
+                throw new SecurityException(ex.Message, ex);
             }
         }
 
@@ -121,7 +120,7 @@ namespace Ralrolio.Core.Infraestructure.File.StoreKeepers
             }
             catch (System.Security.SecurityException ex)
             {
-                throw new Ralrolio.Core.Infraestructure.File.Exceptions.SecurityException(ex.Message, ex);
+                throw new SecurityException(ex.Message, ex);
             }
             finally
             {
@@ -148,7 +147,7 @@ namespace Ralrolio.Core.Infraestructure.File.StoreKeepers
             }
             catch (System.Security.SecurityException ex)
             {
-                throw new Ralrolio.Core.Infraestructure.File.Exceptions.SecurityException(ex.Message, ex);
+                throw new SecurityException(ex.Message, ex);
             }
         }
     }
